@@ -95,9 +95,9 @@ namespace CourierSetup
                         // Blank listing lines are skipped.
                         if (s != string.Empty)
                         {
-                            // Meant to keep directory names and drop file names by looking for a
-                            // dot with characters after it.
-                            if (!Regex.Match(s, ".*?\\....").Success || !Regex.Match(s, ".*?\\...").Success)
+                            // Keeps directory names and drops file names: a dot followed by two
+                            // or more characters marks a file.
+                            if (!Regex.Match(s, ".*?\\....").Success && !Regex.Match(s, ".*?\\...").Success)
                             {
                                 treeView1.Nodes.Add(s, s);
                                 // A placeholder child makes the node show an expand arrow;
@@ -152,7 +152,7 @@ namespace CourierSetup
                         {
                             if (s != string.Empty)
                             {
-                                if (!Regex.Match(s, ".*?\\....").Success || !Regex.Match(s, ".*?\\...").Success)
+                                if (!Regex.Match(s, ".*?\\....").Success && !Regex.Match(s, ".*?\\...").Success)
                                 {
                                     node.Nodes.Add(s, s);
                                     node.Nodes[s].Nodes.Add(s + "loading", "Loading...");

@@ -75,9 +75,9 @@ namespace SharedTools.StatusTools
         }
 
         /// <summary>
-        /// Writes the same text to every registered current target; on a worker thread each
-        /// marshalled call re-enters this method and sets all targets again, so a target can
-        /// receive the text more than once.
+        /// Writes the same text to every registered current target; on a worker thread the first
+        /// marshalled call re-enters this method, sets all targets and ends this call, so each
+        /// target receives the text once.
         /// </summary>
         public void displayCurrentProgress(string text)
         {
@@ -87,6 +87,7 @@ namespace SharedTools.StatusTools
                 {
                     setTextCallback d = new setTextCallback(displayCurrentProgress);
                     currentStatusMessages.Invoke(d, new object[] { text });
+                    return;
                 }
                 else
                 {
@@ -103,6 +104,7 @@ namespace SharedTools.StatusTools
                 {
                     setTextCallback d = new setTextCallback(displayCurrentProgress);
                     currentToolStrip.Invoke(d, new object[] { text });
+                    return;
                 }
                 else
                 {

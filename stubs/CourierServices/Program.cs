@@ -47,7 +47,7 @@ namespace CourierServices
                     XmlDocument request = new XmlDocument();
                     request.Load(context.Request.InputStream);
                     XmlElement call = (XmlElement)request.GetElementsByTagName("Body", SoapNamespace)[0].FirstChild;
-                    string result = Answer(call.LocalName, call, tickets, userName, password);
+                    string result = Answer(call, tickets, userName, password);
                     context.Response.ContentType = "text/xml; charset=utf-8";
                     Respond(context.Response.OutputStream, call.LocalName, result);
                     context.Response.Close();
@@ -58,8 +58,9 @@ namespace CourierServices
             return listener;
         }
 
-        static string Answer(string method, XmlElement call, Dictionary<string, int> tickets, string userName, string password)
+        static string Answer(XmlElement call, Dictionary<string, int> tickets, string userName, string password)
         {
+            string method = call.LocalName;
             Func<string, string> parameter = name => call[name] == null ? string.Empty : call[name].InnerText;
             string ticket = parameter("ticket");
             if (method == "authenticate")

@@ -19,7 +19,8 @@ namespace CourierSetup.Tests
             Label overall = new Label();
             StatusStrip strip = new StatusStrip();
             ToolStripStatusLabel stripLabel = new ToolStripStatusLabel();
-            strip.Items.Add(stripLabel);
+            ToolStripProgressBar stripProgress = new ToolStripProgressBar();
+            strip.Items.AddRange(new ToolStripItem[] { stripLabel, stripProgress });
             ProgressBar currentProgress = new ProgressBar();
             ProgressBar overallProgress = new ProgressBar();
             form.Controls.AddRange(new Control[] { messages, current, overall, strip, currentProgress, overallProgress });
@@ -32,10 +33,11 @@ namespace CourierSetup.Tests
             status.setCurrentStatusDisplay(stripLabel);
             status.setOverAllStatusDisplay(overall);
             status.setCurrentStatusProgress(currentProgress);
+            status.setCurrentStatusProgress(stripProgress);
             status.setOverallStatusProgress(overallProgress);
 
             string shown = null, currentText = null, overallText = null;
-            int currentLimit = 0, overallLimit = 0, stepped = 0, capped = 0, overallStepped = 0;
+            int currentLimit = 0, overallLimit = 0, stepped = 0, stripStepped = 0, capped = 0, overallStepped = 0;
             Thread worker = new Thread(() =>
             {
                 status.SetCurrentProgressLimit(10);
@@ -46,6 +48,7 @@ namespace CourierSetup.Tests
                 status.IncrimentCurrentProgress(3);
                 status.IncrimentCurrentProgress(3);
                 stepped = StatusHelper.Invoke(currentProgress, () => currentProgress.Value);
+                stripStepped = StatusHelper.Invoke(strip, () => stripProgress.Value);
                 status.IncrimentCurrentProgress(20);
                 capped = StatusHelper.Invoke(currentProgress, () => currentProgress.Value);
                 status.IncrimentOverallProgress(2);
@@ -68,6 +71,7 @@ namespace CourierSetup.Tests
             Assert.Equal("two", stripLabel.Text);
             Assert.Equal("overall", overallText);
             Assert.Equal(6, stepped);
+            Assert.Equal(6, stripStepped);
             Assert.Equal(10, capped);
             Assert.Equal(2, overallStepped);
             Assert.Equal(10, currentLimit);
@@ -75,6 +79,12 @@ namespace CourierSetup.Tests
             Assert.Equal(0, currentProgress.Value);
             Assert.Equal(0, overallProgress.Value);
             Assert.Equal("", messages.Text);
+
+            // With only the tool strip label registered, the status is read from it.
+            StatusHelper stripOnly = new StatusHelper();
+            stripOnly.setCurrentToolStrip(strip);
+            stripOnly.setCurrentStatusDisplay(stripLabel);
+            Assert.Equal("two", stripOnly.getCurrentStatus());
             form.Close();
         }
     }

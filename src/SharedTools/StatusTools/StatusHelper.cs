@@ -258,9 +258,14 @@ namespace SharedTools.StatusTools
         }
         public string getCurrentStatus()
         {      
-             // Only the Label target is read; a RichTextBox or tool strip message set by
+             // The Label is read, else the tool strip label; a RichTextBox message set by
              // displayCurrentProgress is not returned here.
-             return StatusHelper.Invoke<string>(currentStatusMessageLabel, () => currentStatusMessageLabel.Text);
+             if (currentStatusMessageLabel != null)
+                 return StatusHelper.Invoke<string>(currentStatusMessageLabel, () => currentStatusMessageLabel.Text);
+             else if (currentStatusMessage != null)
+                 return StatusHelper.Invoke<string>(currentToolStrip, () => currentStatusMessage.Text);
+             else
+                 return string.Empty;
              
         }
 
@@ -279,8 +284,10 @@ namespace SharedTools.StatusTools
                 {
                     if (currentStatusProgress.InvokeRequired)
                     {
+                        // The marshalled call steps both bars, so this call ends here.
                         incrimentProgressCallback d = new incrimentProgressCallback(IncrimentCurrentProgress);
                         currentStatusProgress.Invoke(d, new object[] { value });
+                        return;
                     }
                     else
                     {

@@ -83,7 +83,18 @@ namespace CourierSetup.Tests
         [Fact]
         public void RefusedLoginLeavesTreeEmpty()
         {
+            // The refusal is shown in a message box, which this timer reads and closes.
+            string shown = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (!(open is FTPBrowse)) { shown = open.Text; open.Close(); timer.Stop(); return; }
+            };
+            timer.Start();
             FTPBrowse form = Open("wrong");
+            timer.Stop();
+            Assert.Equal("FTP Browser", shown);
             Assert.Empty(Field<TreeView>(form, "treeView1").Nodes);
             form.Close();
             Assert.Equal(string.Empty, form.WebFolder);

@@ -77,13 +77,19 @@ namespace CourierSetup
                 ftpClient1.Server = ftpAddress;
                 //instruct your FtpClient component to login to the FTP server and get the file listing
 
-                ftpClient1.Login();
+                string[] FileList;
+                try
+                {
+                    ftpClient1.Login();
 
-                string[] FileList = ftpClient1.GetFileList();
+                    FileList = ftpClient1.GetFileList();
+                }
+                finally
+                {
+                    //remember to close your connection, also when the login or the listing fails
 
-                //remember to close your connection
-
-                ftpClient1.Close();
+                    ftpClient1.Close();
+                }
 
                 //Loop through the content of FileList string array and populate the treeView
                 //The fileter is set to add only the directories and exclude the files in the list (This works only for this FTP parser, may not work for all)
@@ -112,8 +118,10 @@ namespace CourierSetup
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // A refused login or a lost connection is shown to the user.
+                MessageBox.Show(ex.Message, this.Text);
             }
         }
 
@@ -130,13 +138,19 @@ namespace CourierSetup
                 ftpClient1.RemotePath = path;
                 //instruct your FtpClient component to login to the FTP server and get the file listing
 
-                ftpClient1.Login();
+                string[] FileList;
+                try
+                {
+                    ftpClient1.Login();
 
-                string[] FileList = ftpClient1.GetFileList();
+                    FileList = ftpClient1.GetFileList();
+                }
+                finally
+                {
+                    //remember to close your connection, also when the login or the listing fails
 
-                //remember to close your connection
-
-                ftpClient1.Close();
+                    ftpClient1.Close();
+                }
 
                 //Loop through the content of FileList string array and populate the treeView
                 //The fileter is set to add only the directories and exclude the files in the list (This works only for this FTP parser, may not work for all)
@@ -169,8 +183,10 @@ namespace CourierSetup
                     ErrorReportHandler.errorReporter.submitLog(ex, 1);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // A refused login or a lost connection is shown to the user.
+                MessageBox.Show(ex.Message, this.Text);
             }
         }
 

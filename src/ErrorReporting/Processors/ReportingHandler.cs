@@ -172,13 +172,14 @@ namespace ErrorReporting.Processors
                 streamWriter.WriteLine("-----------");
                 streamWriter.WriteLine(errorReport);
 
-				// Close flushes the buffer; if a write throws first, the writer is left open and
-				// the file may stay locked.
+				// Close flushes the buffer and releases the file.
 				streamWriter.Close();
 			}
 			catch
 			{
-				// Any write failure is swallowed and only reported through the return value.
+				// Any write failure is swallowed and only reported through the return value; the
+				// writer is still closed, so the file is not left locked.
+				try { streamWriter.Close(); } catch { }
 				return false;
 			}
 
@@ -211,11 +212,13 @@ namespace ErrorReporting.Processors
                 streamWriter.WriteLine("-----------");
                 streamWriter.WriteLine(errorReport);
 
-                // Close flushes the buffered text to disk; this is skipped if a write throws.
+                // Close flushes the buffered text to disk.
                 streamWriter.Close();
             }
             catch
             {
+                // The writer is still closed, so the file is not left locked.
+                try { streamWriter.Close(); } catch { }
                 return false;
             }
 

@@ -180,7 +180,7 @@ namespace CourierSetup
                 }
                 catch (Exception ex)
                 {
-                    ErrorReportHandler.errorReporter.submitLog(ex, 1);
+                    ErrorReportHandler.errorReporter.submitLog(ex, Constants.LOGEXTENDED);
                 }
             }
             catch (Exception ex)

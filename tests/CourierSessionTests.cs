@@ -5,7 +5,7 @@ using Xunit;
 namespace CourierSetup.Tests
 {
     /// <summary>
-    /// Job 6: a DeepWebService session against the courier services stand-in.
+    /// A DeepWebService session against the courier services stand-in.
     /// </summary>
     public class CourierSessionTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace CourierSetup.Tests
 {
     /// <summary>
-    /// Jobs 2 to 4: the error log, the reports and ReportingHandler.
+    /// The error log, the reports and ReportingHandler.
     /// </summary>
     public class ErrorReportingTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace CourierSetup.Tests
 {
     /// <summary>
-    /// Job 1 against pyftpdlib on 127.0.0.1 port 21, serving a small shop tree.
+    /// FTPBrowse against pyftpdlib on 127.0.0.1 port 21, serving a small shop tree.
     /// </summary>
     public class FtpBrowseTests : IDisposable
     {

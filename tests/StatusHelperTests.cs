@@ -6,7 +6,7 @@ using Xunit;
 namespace CourierSetup.Tests
 {
     /// <summary>
-    /// Job 5: StatusHelper called from a worker thread against controls on a shown form.
+    /// StatusHelper called from a worker thread against controls on a shown form.
     /// </summary>
     public class StatusHelperTests
     {
